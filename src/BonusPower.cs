@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BonusPower : Bonus
+{
+
+    override protected void DoEffect()
+    {
+    }
+}
