@@ -5,5 +5,6 @@ public class BonusPower : Bonus
 
     override protected void DoEffect()
     {
+        SingletonMB<BonusManager>.Instance.PowerPlayer(m_Duration);
     }
 }

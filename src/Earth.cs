@@ -38,6 +38,7 @@ public class Earth : SingletonMB<Earth> {
             {
                 m_SaveManager.ValidateBackgroundSkin();
                 Instantiate(m_PopEffect, obj.transform.position, m_PopEffect.transform.rotation);
+                obj.GetComponent<EarthSkin>().PlayAsNew();
             }
 
         }

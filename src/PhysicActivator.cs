@@ -118,7 +118,7 @@ public class PhysicActivator : MonoBehaviour {
         if (m_Collider != null) m_Collider.enabled = true;
     }
 
-    void OnColliderEnter2D(Collision2D _Collision) {
+    void OnCollisionEnter2D(Collision2D _Collision) {
         if (_Collision.contacts.Length == 0) return;
 
         Collision(
