@@ -234,7 +234,7 @@ public static class MainScene
         bossBullet.m_HitEffect = Effect("BulletHitEffect", 0.3f);
         bossBullet.m_Trail = Make("Trail", bullet.transform, Vector3.zero, typeof(SpriteRenderer));
 
-        GameObject boss = Make("DaemonBoss", PatternTemplate("Boss", patterns, 8f, 1, 20, -1).transform, Vector3.zero, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(DaemonBoss));
+        GameObject boss = Make("DaemonBoss", PatternTemplate("Boss", patterns, 8f, 5, 20, -1).transform, Vector3.zero, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(DaemonBoss));
         boss.tag = "Boss";
         DaemonBoss daemon = boss.GetComponent<DaemonBoss>();
         daemon.m_Life = 50;

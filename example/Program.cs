@@ -102,13 +102,14 @@ public static class Program
         }
     }
 
-    // The player touches the lowest target of that kind: both the contact and the trigger message.
+    // The player touches the lowest target of that kind (an obstacle still in its pattern): both the
+    // contact and the trigger message.
     private static string Hit(string _Kind)
     {
         Component target;
         switch (_Kind)
         {
-            case "obstacle": target = Lowest<PhysicActivator>(); break;
+            case "obstacle": target = Lowest<PhysicActivator>(o => !o.activated); break;
             case "missile": target = Lowest<HomingFire>(); break;
             case "bonus": target = Lowest<Bonus>(); break;
             case "coin": target = Lowest<Currency>(); break;
@@ -123,9 +124,9 @@ public static class Program
         return null;
     }
 
-    private static T Lowest<T>() where T : Component
+    private static T Lowest<T>(Func<T, bool> _Filter = null) where T : Component
     {
-        return UnityEngine.Object.FindObjectsOfType<T>().OrderBy(t => t.transform.position.y).FirstOrDefault();
+        return UnityEngine.Object.FindObjectsOfType<T>().Where(_Filter ?? (t => true)).OrderBy(t => t.transform.position.y).FirstOrDefault();
     }
 
     private static void Print()
