@@ -64,7 +64,8 @@ public static class MainScene
         Make("Current", skinItem.transform, Vector3.zero, typeof(RectTransform), typeof(Image));
         Make("SkinView", canvas.transform, Vector3.zero, typeof(RectTransform), typeof(SkinView)).GetComponent<SkinView>().m_ItemPrefab = skinItem;
 
-        Make("SaveMeView", canvas.transform, Vector3.zero, typeof(RectTransform), typeof(SaveMeView));
+        GameObject saveMe = Make("SaveMeView", canvas.transform, Vector3.zero, typeof(RectTransform), typeof(SaveMeView));
+        Make("Title", saveMe.transform, Vector3.zero, typeof(RectTransform), typeof(Text), typeof(LocalizedText)).GetComponent<LocalizedText>().m_LocId = "ProtectMe";
 
         ChallengeEndView end = Make("ChallengeEndView", canvas.transform, Vector3.zero, typeof(RectTransform), typeof(ChallengeEndView)).GetComponent<ChallengeEndView>();
         end.m_SuccessImage = Ui<Image>("Success", end.transform);

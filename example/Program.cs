@@ -149,7 +149,8 @@ public static class Program
                     + (skins.GetChild(i).Find("Current").gameObject.activeSelf ? " (current)" : ""));
         ChallengeEndView end = ChallengeEndView.Instance;
         if (end.m_Text.enabled) Console.WriteLine("   " + end.m_Text.text + " [continue]");
-        if (UnityEngine.Object.FindObjectOfType<SaveMeView>() != null) Console.WriteLine("   Save me? [saveme] [gameover]");
+        SaveMeView saveMe = UnityEngine.Object.FindObjectOfType<SaveMeView>();
+        if (saveMe != null) Console.WriteLine("   " + saveMe.transform.Find("Title").GetComponent<Text>().text + " [saveme] [gameover]");
         if (DieZone.Instance.m_TutoBubble.activeSelf) Console.WriteLine("   bubble: " + DieZone.Instance.m_TutoText.text);
         foreach (BonusView widget in UnityEngine.Object.FindObjectsOfType<BonusView>())
             Console.WriteLine("   bonus " + widget.m_Sprite.sprite.name + ": " + widget.m_Text.text + " s");

@@ -270,7 +270,7 @@ namespace UnityEngine
         {
             for (Type t = _Source.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized) f.SetValue(_Copy, CopyValue(f.GetValue(_Source), _Map));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(_Copy, CopyValue(f.GetValue(_Source), _Map));
         }
 
         private static object CopyValue(object _Value, Dictionary<Object, Object> _Map)
