@@ -36,7 +36,7 @@ public static class Program
     {
         GameManager game = GameManager.Instance;
         GamePhase phase = game.gamePhase;
-        bool inMenu = phase == GamePhase.MAIN_MENU || phase == GamePhase.NORMAL_END;
+        bool inMenu = phase == GamePhase.MAIN_MENU;
         int number = 0;
         if (_Words.Length > 1) int.TryParse(_Words[1], out number);
         switch (_Words[0])

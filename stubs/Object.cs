@@ -81,7 +81,7 @@ namespace UnityEngine
         {
             name = _Name;
             Engine.Register(this);
-            transform = (Transform)AddComponent(Array.IndexOf(_Components, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));
+            AddComponent(Array.IndexOf(_Components, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));
             foreach (Type type in _Components)
                 if (!typeof(Transform).IsAssignableFrom(type)) AddComponent(type);
         }
@@ -108,6 +108,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(_Type, true);
             c.gameObject = this;
             m_Components.Add(c);
+            if (c is Transform) transform = (Transform)c;
             if (!Engine.s_Loading && activeInHierarchy) Engine.Wake(c);
             return c;
         }
