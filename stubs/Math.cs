@@ -143,7 +143,6 @@ namespace UnityEngine
         public Color(float _R, float _G, float _B, float _A = 1f) { r = _R; g = _G; b = _B; a = _A; }
 
         public static Color white { get { return new Color(1f, 1f, 1f); } }
-        public static Color black { get { return new Color(0f, 0f, 0f); } }
         public static Color red { get { return new Color(1f, 0f, 0f); } }
         public static Color green { get { return new Color(0f, 1f, 0f); } }
 
@@ -166,7 +165,6 @@ namespace UnityEngine
         public static float Sign(float _V) { return _V >= 0f ? 1f : -1f; }
         public static float Sin(float _V) { return (float)Math.Sin(_V); }
         public static float Cos(float _V) { return (float)Math.Cos(_V); }
-        public static float Max(float _A, float _B) { return Math.Max(_A, _B); }
         public static int Max(int _A, int _B) { return Math.Max(_A, _B); }
         public static int CeilToInt(float _V) { return (int)Math.Ceiling(_V); }
     }

@@ -75,7 +75,6 @@ namespace UnityEngine
         {
             get { return m_ActiveSelf && !m_Destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string _Name, params Type[] _Components)
         {
