@@ -102,8 +102,7 @@ public static class Program
         }
     }
 
-    // The player touches the lowest target of that kind (an obstacle still in its pattern): both the
-    // contact and the trigger message.
+    // The player touches the lowest target of that kind (an obstacle still in its pattern).
     private static string Hit(string _Kind)
     {
         Component target;
@@ -117,11 +116,17 @@ public static class Program
             default: return "Unknown target: " + _Kind;
         }
         if (target == null) return "No " + _Kind + " on screen.";
-        GameObject player = Player.Instance.gameObject;
-        Vector3 point = target.transform.position;
-        target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player, point, (point - player.transform.position).normalized));
-        target.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Touch(target);
         return null;
+    }
+
+    // The player touches the target: both the contact and the trigger message, as the physics would send.
+    public static void Touch(Component _Target)
+    {
+        GameObject player = Player.Instance.gameObject;
+        Vector3 point = _Target.transform.position;
+        _Target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player, point, (point - player.transform.position).normalized));
+        _Target.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
     }
 
     private static T Lowest<T>(Func<T, bool> _Filter = null) where T : Component

@@ -56,14 +56,8 @@ static class Game
 
 	public static void AssertPhase(GamePhase phase) => Xunit.Assert.Equal(phase, Manager.gamePhase);
 
-	// The player touches the target
-	public static void Hit(Component target)
-	{
-		var player = Player.Instance.gameObject;
-		Vector3 at = target.transform.position;
-		target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player, at, (at - player.transform.position).normalized));
-		target.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
-	}
+	// The player touches the target, as the start's `hit` does
+	public static void Hit(Component target) => Program.Touch(target);
 
 	// Something reaches the bubble
 	public static void Die() => DieZone.Instance.gameObject.SendMessage("OnCollisionEnter2D", null);
