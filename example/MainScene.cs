@@ -250,6 +250,7 @@ public static class MainScene
     private static Bonus Collectible(GameObject _Pattern, Type _Type, GameObject _Gather)
     {
         GameObject go = Make(_Type.Name, _Pattern.transform, Vector3.zero, typeof(SpriteRenderer), typeof(CircleCollider2D), _Type, typeof(OutSelfDestruct));
+        go.GetComponent<Collider2D>().isTrigger = true;
         if (go.GetComponent<Currency>() != null) go.GetComponent<Currency>().m_GatherEffect = _Gather;
         else go.GetComponent<Collectible>().m_GatherEffect = _Gather;
         return go.GetComponent<Bonus>();

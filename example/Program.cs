@@ -4,6 +4,7 @@
  * what the screens show.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -12,6 +13,9 @@ using UnityEngine.UI;
 public static class Program
 {
     private const float c_Frame = 1f / 60f;
+
+    // A level piece the player bumped is pushed out of the way by the physics: it is touched once.
+    private static readonly HashSet<Obstacle> s_Bumped = new HashSet<Obstacle>();
 
     public static void Main()
     {
@@ -24,7 +28,11 @@ public static class Program
         {
             string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
-            if (words[0] == "quit") break;
+            if (words[0] == "quit")
+            {
+                Engine.Quit();
+                return;
+            }
             string error = Run(words);
             if (error != null) Console.WriteLine(error);
             else Engine.Step(c_Frame);
@@ -102,13 +110,18 @@ public static class Program
         }
     }
 
-    // The player touches the lowest target of that kind (an obstacle still in its pattern).
+    // The player touches the lowest target of that kind whose collider is on (an obstacle still in
+    // its pattern, or a level piece such as the rock).
     private static string Hit(string _Kind)
     {
         Component target;
         switch (_Kind)
         {
-            case "obstacle": target = Lowest<PhysicActivator>(o => !o.activated); break;
+            case "obstacle":
+                target = new Component[] { Lowest<PhysicActivator>(o => !o.activated), Lowest<Obstacle>(o => !s_Bumped.Contains(o)) }
+                    .Where(t => t != null).OrderBy(t => t.transform.position.y).FirstOrDefault();
+                if (target is Obstacle) s_Bumped.Add((Obstacle)target);
+                break;
             case "missile": target = Lowest<HomingFire>(); break;
             case "bonus": target = Lowest<Bonus>(); break;
             case "coin": target = Lowest<Currency>(); break;
@@ -120,18 +133,27 @@ public static class Program
         return null;
     }
 
-    // The player touches the target: both the contact and the trigger message, as the physics would send.
+    // The player touches the target, as the physics would report it: a trigger gets the trigger
+    // message; a solid body and the player each get the contact.
     public static void Touch(Component _Target)
     {
         GameObject player = Player.Instance.gameObject;
         Vector3 point = _Target.transform.position;
-        _Target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player, point, (point - player.transform.position).normalized));
-        _Target.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        if (_Target.GetComponent<Collider2D>().isTrigger)
+        {
+            _Target.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+            return;
+        }
+        Vector2 normal = (point - player.transform.position).normalized;
+        _Target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player, point, normal));
+        player.SendMessage("OnCollisionEnter2D", new Collision2D(_Target.gameObject, point, -normal));
     }
 
     private static T Lowest<T>(Func<T, bool> _Filter = null) where T : Component
     {
-        return UnityEngine.Object.FindObjectsOfType<T>().Where(_Filter ?? (t => true)).OrderBy(t => t.transform.position.y).FirstOrDefault();
+        return UnityEngine.Object.FindObjectsOfType<T>()
+            .Where(t => t.GetComponent<Collider2D>() != null && t.GetComponent<Collider2D>().enabled && (_Filter == null || _Filter(t)))
+            .OrderBy(t => t.transform.position.y).FirstOrDefault();
     }
 
     private static void Print()
@@ -159,10 +181,14 @@ public static class Program
         if (DieZone.Instance.m_TutoBubble.activeSelf) Console.WriteLine("   bubble: " + DieZone.Instance.m_TutoText.text);
         foreach (BonusView widget in UnityEngine.Object.FindObjectsOfType<BonusView>())
             Console.WriteLine("   bonus " + widget.m_Sprite.sprite.name + ": " + widget.m_Text.text + " s");
+        Transform earth = Earth.Instance.transform;
+        Console.WriteLine("   earth: " + string.Join(", ", Enumerable.Range(0, earth.childCount).Select(earth.GetChild)
+            .Where(t => t.gameObject.activeSelf).Select(t => t.name)));
         Image life = LifeView.Instance.GetComponent<Image>();
         if (life.enabled) Console.WriteLine("   boss life: " + Math.Round(life.fillAmount * 100) + "%");
         Console.WriteLine("   on screen: " + UnityEngine.Object.FindObjectsOfType<Pattern>().Length + " patterns, "
             + UnityEngine.Object.FindObjectsOfType<PhysicActivator>().Length + " obstacles, "
+            + UnityEngine.Object.FindObjectsOfType<Obstacle>().Length + " rocks (" + UnityEngine.Object.FindObjectsOfType<LeftRight>().Length + " sweeping), "
             + UnityEngine.Object.FindObjectsOfType<HomingFire>().Length + " missiles, "
             + UnityEngine.Object.FindObjectsOfType<Bonus>().Length + " bonuses, "
             + UnityEngine.Object.FindObjectsOfType<Currency>().Length + " coins, "

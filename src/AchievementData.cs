@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 
-[CreateAssetMenu(fileName = "Achievement", menuName = "Keeper data/Achievement")]
 public class AchievementData : ScriptableObject
 {
     public string m_SaveId;

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 
-[CreateAssetMenu(fileName = "Challenge", menuName = "Keeper data/Challenge")]
 public class ChallengeData : ScriptableObject
 {
     public string m_SaveId;

@@ -238,7 +238,6 @@ public class GameManager : SingletonMB<GameManager>,ICrossPromoDelegate {
 						StartCoroutine( WaitAndShowInterstitial() );
 				}
 
-				m_IsChallenge = false;
 				m_CurrentChallenge.EndChallenge();
 				m_SpecialSet = Resources.Load<SpecialData>( "Data/Special/Default/Special" );
 
@@ -247,6 +246,7 @@ public class GameManager : SingletonMB<GameManager>,ICrossPromoDelegate {
 					m_SaveManager.SetBestScore( m_Score );
 					m_ScoreView.SetBestScore( m_SaveManager.GetBestScore() );
 				}
+				m_IsChallenge = false;
 				break;
 		}
         

@@ -38,6 +38,10 @@ public class Obstacle : MonoBehaviour {
     protected virtual void Activate(bool _Activate) {
         m_IsActive = _Activate;
         m_Rigidbody.isKinematic = !_Activate;
+        foreach (IActivable activable in GetComponents<IActivable>()) {
+            if (_Activate) activable.Activate();
+            else activable.Desactivate();
+        }
 
         if (m_HasForce) {
             m_Rigidbody.AddForce(m_Force.normalized * m_ForcePower);

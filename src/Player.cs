@@ -1,7 +1,8 @@
 /*
  * The shield the player moves. Grow scales it by a factor of the scale it had at Awake (1 restores
  * it), isPowered tells whether the power bonus is on, and the Create...Effect methods spawn an
- * effect prefab at a contact point, turned towards the given direction.
+ * effect prefab at a contact point, turned towards the given direction. Whatever collides with it
+ * is sent OnPlayerTouched.
  */
 using UnityEngine;
 
@@ -21,6 +22,11 @@ public class Player : SingletonMB<Player>
     {
         m_Transform = transform;
         m_BaseScale = m_Transform.localScale;
+    }
+
+    private void OnCollisionEnter2D(Collision2D _Collision)
+    {
+        _Collision.gameObject.SendMessage("OnPlayerTouched", SendMessageOptions.DontRequireReceiver);
     }
 
     public void Grow(float _Percent)

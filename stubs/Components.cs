@@ -27,6 +27,7 @@ namespace UnityEngine
         public Vector2 size = new Vector2(1f, 1f);
         public Material material;
         public int sortingOrder;
+        [NonSerialized] internal bool m_Visible;
     }
 
     public class LineRenderer : Behaviour
@@ -70,7 +71,10 @@ namespace UnityEngine
         public void AddForce(Vector2 _Force) { velocity += _Force; }
     }
 
-    public class Collider2D : Behaviour { }
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+    }
 
     public class CircleCollider2D : Collider2D
     {

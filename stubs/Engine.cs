@@ -1,8 +1,10 @@
 /*
  * Stand-in for the Unity engine's player loop, and the host's part of it (no such Unity API):
  * LoadScene builds a scene with every Awake held back, then wakes it as Unity does when a scene
- * loads; Step runs one frame (Start, FixedUpdate, Update, coroutines, invokes, then the frame's
- * destructions). Messages are found by name, public or private, as Unity does.
+ * loads; Step runs one frame (Start, FixedUpdate, Update, coroutines, invokes, OnBecameVisible to
+ * a newly active object with a renderer, as nothing is culled, then the frame's destructions);
+ * Quit destroys the scene as quitting the app does. Messages are found by name, public or private,
+ * as Unity does.
  */
 using System;
 using System.Collections;
@@ -31,11 +33,16 @@ namespace UnityEngine
             public float m_Rate;
         }
 
-        public static void LoadScene(Action _Build)
+        public static void Quit()
         {
             foreach (GameObject go in s_Objects.ToArray())
                 if (go.transform.parent == null) DestroyNow(go);
             s_Objects.Clear();
+        }
+
+        public static void LoadScene(Action _Build)
+        {
+            Quit();
             s_ToDestroy.Clear();
             s_Coroutines.Clear();
             s_Invokes.Clear();
@@ -83,6 +90,14 @@ namespace UnityEngine
                 Call(i.m_Owner, i.m_Method, null);
             }
             s_Invokes.RemoveAll(i => i.m_Owner == null);
+
+            foreach (GameObject go in s_Objects.ToArray())
+            {
+                SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
+                if (renderer == null || renderer.m_Visible || !go.activeInHierarchy) continue;
+                renderer.m_Visible = true;
+                go.SendMessage("OnBecameVisible", null);
+            }
 
             while (s_ToDestroy.Count > 0)
             {

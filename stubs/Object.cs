@@ -100,6 +100,14 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in m_Components)
+                if (c is T) found.Add((T)(object)c);
+            return found.ToArray();
+        }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type _Type)
@@ -117,6 +125,9 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
                 if (c is MonoBehaviour) Engine.Call(c, _Method, _Value);
         }
+
+        // A missing receiver is never reported here, so both options send alike.
+        public void SendMessage(string _Method, SendMessageOptions _Options) { SendMessage(_Method, null); }
     }
 
     public class Component : Object
@@ -129,7 +140,10 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
     }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Behaviour : Component
     {

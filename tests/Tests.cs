@@ -321,6 +321,21 @@ public class Rules
 	}
 
 	[Fact]
+	public void ChallengeSetsBestOnlyWhenScoreShown()
+	{
+		LoadScene();
+		LaunchChallenge(0);
+		ScorePoints(2);
+		GameOver();
+		Equal(0, GetPref("BestScore"));
+		Manager.ChangePhase(GamePhase.MAIN_MENU);
+		LaunchChallenge(1);
+		ScorePoints(2);
+		GameOver();
+		Equal(2, GetPref("BestScore"));
+	}
+
+	[Fact]
 	public void NightSetSpeed_FailureShown()
 	{
 		LoadScene();
@@ -446,7 +461,7 @@ public class Rules
 		True(player.isPowered);
 		Equal(2, CountObjects<BonusView>());
 		var ball = Spawn<PhysicActivator>("Balls", 0, 1);
-		ball.gameObject.SendMessage("OnBecameVisible", null);
+		Step();
 		var collider = ball.Get<Collider2D>();
 		True(collider.enabled);
 		Hit(ball);
@@ -549,14 +564,13 @@ public class Pieces
 	}
 
 	[Fact]
-	public void LeftRightSweepsAfterActivate()
+	public void LeftRightSweepsAfterDelay_StopsWhenTouched()
 	{
 		LoadScene();
 		var rock = Spawn("Rock").transform.GetChild(0);
 		float x = rock.position.x, lo = 9, hi = -9;
-		Wait(.5f);
+		Wait(.45f);
 		Equal(x, rock.position.x);
-		rock.Get<LeftRight>().Activate();
 		for (int i = 0; i < 60; i++)
 		{
 			Step();
@@ -565,6 +579,11 @@ public class Pieces
 		}
 		InRange(lo, -2.32f, -2);
 		InRange(hi, 2, 2.32f);
+		Hit(rock);
+		Step();
+		x = rock.position.x;
+		Wait(.3f);
+		Equal(x, rock.position.x);
 	}
 
 	[Fact]
