@@ -183,7 +183,7 @@ public static class Program
             Console.WriteLine("   bonus " + widget.m_Sprite.sprite.name + ": " + widget.m_Text.text + " s");
         Transform earth = Earth.Instance.transform;
         Console.WriteLine("   earth: " + string.Join(", ", Enumerable.Range(0, earth.childCount).Select(earth.GetChild)
-            .Where(t => t.gameObject.activeSelf).Select(t => t.name)));
+            .Where(t => t.gameObject.activeSelf).Select(t => t.name)) + (DieZone.Instance.m_Ground.gameObject.activeSelf ? "; floor shown" : "; floor gone"));
         Image life = LifeView.Instance.GetComponent<Image>();
         if (life.enabled) Console.WriteLine("   boss life: " + Math.Round(life.fillAmount * 100) + "%");
         Console.WriteLine("   on screen: " + UnityEngine.Object.FindObjectsOfType<Pattern>().Length + " patterns, "

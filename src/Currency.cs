@@ -26,6 +26,7 @@ public class Currency : MonoBehaviour
         {
             m_BasePos = m_Transform.position;
             m_DestPos = new Vector3(m_MainCamera.maxX - 1.0f, m_MainCamera.maxY - 0.5f, 0.0f);
+            GetComponent<Collider2D>().enabled = false;
 
             Instantiate(m_GatherEffect, m_BasePos, m_GatherEffect.transform.rotation);
             SingletonMB<SoundManager>.Instance.PlayOneShot("Currency", 1.0f);

@@ -184,6 +184,7 @@ public class DieZone : SingletonMB<DieZone>
 
         m_DieEffect.Stop();
 
+        m_IsMovingGround = false;
         m_Ground.position = m_BaseGroundPos;
         m_Ground.gameObject.SetActive(true);
 

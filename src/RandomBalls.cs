@@ -26,7 +26,7 @@ public class RandomBalls : MonoBehaviour {
     }
 
     void GenerateBalls() {
-        int ballCount = Random.Range(m_MinBallCount, m_MaxBallCount);
+        int ballCount = Random.Range(m_MinBallCount, m_MaxBallCount + 1);
         for (int i = 0; i < ballCount; i++) {
             bool hasCollision;
             float randRadius = 0f;

@@ -88,7 +88,7 @@ namespace UnityEngine
 
         private static string FilePath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityPlayerPrefs", "PlayerPrefs.txt"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "UnityPlayerPrefs", "PlayerPrefs.txt"); }
         }
 
         private static Dictionary<string, int> Values
