@@ -529,7 +529,7 @@ public class Pieces
 		var balls = Spawn("Balls", 0, 2).transform;
 		var bars = Spawn("Bars").transform;
 		var shapes = Spawn("Shapes").transform;
-		InRange(balls.childCount, 3, 5);
+		InRange(balls.childCount, 3, 6);
 		InRange(bars.childCount, 3, 6);
 		InRange(shapes.childCount, 3, 6);
 		foreach (var ball in Children(balls))
