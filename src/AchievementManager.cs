@@ -35,7 +35,7 @@ public class AchievementManager : SingletonMB<AchievementManager>
         m_GameEval = false;
 
 
-        m_GameManager.onPhaseChanged += new GameManager.OnPhaseChanged(OnPhaseChanged);
+        m_GameManager.onPhaseChanged += OnPhaseChanged;
     }
 
 

@@ -71,7 +71,7 @@ public class DieZone : SingletonMB<DieZone>
         m_TutoBubble.SetActive(false);
 
 
-        m_GameManager.onPhaseChanged += new GameManager.OnPhaseChanged(OnPhaseChanged);
+        m_GameManager.onPhaseChanged += OnPhaseChanged;
     }
 
 
