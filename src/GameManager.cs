@@ -148,12 +148,12 @@ public class GameManager : SingletonMB<GameManager>,ICrossPromoDelegate {
 				m_HasUsedSaveMe = false;
 				if( m_IsChallenge )
 				{
-					m_SpecialSet = Resources.Load<SpecialData>( "Data/Special/" + m_CurrentChallenge.m_SpecialSet + "/Special" );
+					m_SpecialSet = Resources.Load<SpecialData>( Constants.c_SpecialPath + m_CurrentChallenge.m_SpecialSet + "/Special" );
 					m_CurrentChallenge.StartChallenge();
 				}
 				else
 				{
-					m_SpecialSet = Resources.Load<SpecialData>( "Data/Special/Default/Special" );
+					m_SpecialSet = Resources.Load<SpecialData>( Constants.c_SpecialPath + "Default/Special" );
 				}
 
 				m_Score = 0;
@@ -239,7 +239,7 @@ public class GameManager : SingletonMB<GameManager>,ICrossPromoDelegate {
 				}
 
 				m_CurrentChallenge.EndChallenge();
-				m_SpecialSet = Resources.Load<SpecialData>( "Data/Special/Default/Special" );
+				m_SpecialSet = Resources.Load<SpecialData>( Constants.c_SpecialPath + "Default/Special" );
 
 				if( NeedToDisplayScore() )
 				{

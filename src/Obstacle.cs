@@ -52,10 +52,10 @@ public class Obstacle : MonoBehaviour {
         if (!m_IsActive) return;
 
         if (
-                m_Transform.position.x < m_MainCamera.minX - 5f
-            || m_Transform.position.x > m_MainCamera.maxX + 5f
-            || m_Transform.position.y < m_MainCamera.minY - 5f
-            || m_Transform.position.y > m_MainCamera.maxY + 5f
+                m_Transform.position.x < m_MainCamera.minX - Constants.c_GarbageSafeOffset
+            || m_Transform.position.x > m_MainCamera.maxX + Constants.c_GarbageSafeOffset
+            || m_Transform.position.y < m_MainCamera.minY - Constants.c_GarbageSafeOffset
+            || m_Transform.position.y > m_MainCamera.maxY + Constants.c_GarbageSafeOffset
         ) {
             Destroy(gameObject);
         }

@@ -12,9 +12,9 @@ public class OutSelfDestruct : MonoBehaviour {
     void Awake() {
         m_Transform = transform;
 
-        m_MinOutX = MainCamera.Instance.minX - 2;
-        m_MaxOutX = MainCamera.Instance.maxX + 2;
-        m_OutY = MainCamera.Instance.minY - 10f;
+        m_MinOutX = MainCamera.Instance.minX - Constants.c_XDestructOffset;
+        m_MaxOutX = MainCamera.Instance.maxX + Constants.c_XDestructOffset;
+        m_OutY = MainCamera.Instance.minY - Constants.c_YDestructOffset;
         m_UpOutY = MainCamera.Instance.maxY + 20f;
 
         SingletonMB<GameManager>.Instance.onPhaseChanged += OnGamePhaseChanged;

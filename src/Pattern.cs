@@ -26,7 +26,7 @@ public class Pattern : MonoBehaviour {
 
         m_Player = Player.Instance;
 
-        var t = Mathf.Lerp(4, 8, Mathf.Clamp01(GameManager.Instance.score / 500f));
+        var t = Mathf.Lerp(Constants.c_BaseSpeed, Constants.c_MaxSpeed, Mathf.Clamp01(GameManager.Instance.score / 500f));
         m_MovingOffset = new Vector3(0, -t);
 
         SingletonMB<GameManager>.Instance.onPhaseChanged += OnPhaseChanged;
