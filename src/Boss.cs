@@ -4,14 +4,14 @@ public class Boss : MonoBehaviour {
     public int m_Life;
 
 
-    int m_RLife;
+    int m_CurrentLife;
 
     LifeView m_LifeView;
 
-    public int life { get { return m_RLife; } }
+    public int life { get { return m_CurrentLife; } }
 
     void Awake() {
-        m_RLife = m_Life;
+        m_CurrentLife = m_Life;
 
         m_LifeView = LifeView.Instance;
         m_LifeView.SetFillValue(1);
@@ -30,9 +30,9 @@ public class Boss : MonoBehaviour {
     protected virtual void OnDestroySpecific() { }
 
 	public virtual void TakeDamage(int _Damage) {
-        m_RLife -= _Damage;
+        m_CurrentLife -= _Damage;
 
-        float t = (float) m_RLife / m_Life;
+        float t = (float) m_CurrentLife / m_Life;
         m_LifeView.SetFillValue(t);
     }
 } //class Boss

@@ -36,7 +36,7 @@ public class DieZone : SingletonMB<DieZone>
     private SoundManager m_SoundManager;
 
     private Transform m_MonsterTr;
-    private Rigidbody2D m_MonsterRgdbdy;
+    private Rigidbody2D m_MonsterRigidbody;
     private CircularMovement m_MonsterMovement;
 
     private LineRenderer m_TrailRenderer;
@@ -55,7 +55,7 @@ public class DieZone : SingletonMB<DieZone>
         m_BaseGroundPos = m_Ground.position;
 
         m_MonsterTr = m_Monster.transform;
-        m_MonsterRgdbdy = m_Monster.GetComponent<Rigidbody2D>();
+        m_MonsterRigidbody = m_Monster.GetComponent<Rigidbody2D>();
         m_MonsterMovement = m_Monster.GetComponent<CircularMovement>();
         m_TrailRenderer = m_TrailEffect.GetComponent<LineRenderer>();
 
@@ -176,8 +176,8 @@ public class DieZone : SingletonMB<DieZone>
 
         m_Monster.transform.rotation = Quaternion.identity;
 
-        m_MonsterRgdbdy.isKinematic = true;
-        m_MonsterRgdbdy.angularVelocity = 0.0f;
+        m_MonsterRigidbody.isKinematic = true;
+        m_MonsterRigidbody.angularVelocity = 0.0f;
         m_MonsterMovement.enabled = true;
 
         m_Collider.enabled = false;
@@ -200,7 +200,7 @@ public class DieZone : SingletonMB<DieZone>
 
         m_IsMovingGround = true;
 
-        m_MonsterRgdbdy.isKinematic = true;
+        m_MonsterRigidbody.isKinematic = true;
         m_MonsterTr.localPosition = Vector3.zero;
         m_MonsterMovement.enabled = true;
 
@@ -248,14 +248,14 @@ public class DieZone : SingletonMB<DieZone>
         m_Bubble.enabled = false;
         m_Monster.enabled = true;
 
-        m_MonsterRgdbdy.isKinematic = false;
+        m_MonsterRigidbody.isKinematic = false;
 
         m_TrailEffect.offset = 0.0f;
         m_TrailEffect.Reset();
         m_TrailEffect.gameObject.SetActive(false);
 
-        m_MonsterRgdbdy.velocity = Vector3.zero;
-        m_MonsterRgdbdy.angularVelocity = Random.Range(-1.0f, 1.0f) * 1000.0f;
+        m_MonsterRigidbody.velocity = Vector3.zero;
+        m_MonsterRigidbody.angularVelocity = Random.Range(-1.0f, 1.0f) * 1000.0f;
 
         m_Monster.GetComponent<CircularMovement>().enabled = false;
 
