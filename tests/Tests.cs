@@ -7,11 +7,11 @@ using static Game;
 using static Xunit.Assert;
 using Object = UnityEngine.Object;
 
-// One test per job of DESIGN.md section 6
-public class Jobs
+// One test for each thing the game does, from start to end
+public class Gameplay
 {
 	[Fact]
-	public void J01_StartShowsBestAsksBanner()
+	public void StartShowsBestAsksBanner()
 	{
 		SetPrefs("BestScore", 7);
 		var log = CaptureOutput(() => LoadScene(false));
@@ -22,7 +22,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J02_PlayDefaultSetTutoPatterns()
+	public void PlayDefaultSetTutoPatterns()
 	{
 		Play();
 		AssertPhase(GamePhase.GAME);
@@ -35,7 +35,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J03_StruckPushedOutMissileScore()
+	public void StruckPushedOutMissileScore()
 	{
 		Play();
 		var ball = Spawn<PhysicActivator>("Balls");
@@ -61,7 +61,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J04_SaveMeOnceThenEnd()
+	public void SaveMeOnceThenEnd()
 	{
 		Play();
 		Hit(Spawn<PhysicActivator>("Balls"));
@@ -84,7 +84,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J05_ChallengeLaunchSuccessContinue()
+	public void ChallengeLaunchSuccessContinue()
 	{
 		LoadScene().ChangePhase(GamePhase.CHALLENGE_MENU);
 		var list = ChallengeView.Instance.transform;
@@ -112,7 +112,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J06_SkinsRewardUnlocksChoice()
+	public void SkinsRewardUnlocksChoice()
 	{
 		LoadScene().ChangePhase(GamePhase.SKINS_MENU);
 		var list = SkinView.Instance.transform;
@@ -134,7 +134,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J07_AchievementOnceWithMessage()
+	public void AchievementOnceWithMessage()
 	{
 		Play();
 		Hit(Spawn<Bonus>("PointsBonus"));
@@ -149,7 +149,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J08_SumUnlocksBackgroundPoppedOnce()
+	public void SumUnlocksBackgroundPoppedOnce()
 	{
 		SetPrefs("ScoreSum", 495);
 		LoadScene(false);
@@ -171,7 +171,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J09_GrowWidgetCountsDownEnds()
+	public void GrowWidgetCountsDownEnds()
 	{
 		Play();
 		var player = Player.Instance.transform;
@@ -189,7 +189,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J10_CoinSavedAndShown()
+	public void CoinSavedAndShown()
 	{
 		SetPrefs("Currency", 5);
 		LoadScene(false);
@@ -207,7 +207,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J11_ReturnedBulletHurtsBoss()
+	public void ReturnedBulletHurtsBoss()
 	{
 		LoadScene();
 		var boss = Spawn<DaemonBoss>("Boss", 0, 15);
@@ -227,7 +227,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J12_French() => WithCulture("fr-FR", () =>
+	public void TextShownInFrench() => WithCulture("fr-FR", () =>
 	{
 		Play();
 		Equal("Protège-moi !", DieZone.Instance.m_TutoText.text);
@@ -236,7 +236,7 @@ public class Jobs
 	});
 
 	[Fact]
-	public void J13_PatternFalls()
+	public void PatternFalls()
 	{
 		LoadScene();
 		var rock = Spawn("Rock").transform;
@@ -245,7 +245,7 @@ public class Jobs
 	}
 }
 
-// Rules and branches the jobs rest on
+// Rules and branches the game rests on
 public class Rules
 {
 	static void LaunchChallenge(int index)
@@ -519,7 +519,7 @@ public class Rules
 	}
 }
 
-// Job 13: level pieces and effects at work
+// Level pieces and effects at work
 public class Pieces
 {
 	[Fact]
